@@ -1,0 +1,5 @@
+public class ChooseLeaderboardBackButton : MenuButton {
+	public override void OnClick() {
+		Menu.Activate("Main");
+	}
+}

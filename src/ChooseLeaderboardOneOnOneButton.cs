@@ -1,0 +1,4 @@
+public class ChooseLeaderboardOneOnOneButton : MenuButton {
+	public override void OnClick() {
+	}
+}

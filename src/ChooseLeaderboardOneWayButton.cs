@@ -1,0 +1,4 @@
+public class ChooseLeaderboardOneWayButton : MenuButton {
+	public override void OnClick() {
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine.SocialPlatforms;
+
+public class ChooseLeaderboardTwoWayButton : MenuButton {
+	public override void OnClick() {
+	}
+}

@@ -1,0 +1,5 @@
+public class ChooseTimeBackButton : MenuButton {
+	public override void OnClick() {
+		Menu.Activate("Choose Type");
+	}
+}

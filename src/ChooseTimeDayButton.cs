@@ -1,0 +1,6 @@
+public class ChooseTimeDayButton : MenuButton {
+	public override void OnClick() {
+		GameInfo.Instance.TimeOfDay = TimeOfDay.Day;
+		MenuLoading.Instance.Load();
+	}
+}

@@ -1,0 +1,5 @@
+public class ChooseTypeBackButton : MenuButton {
+	public override void OnClick() {
+		Menu.Activate("Garage");
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class GameInfo : MonoBehaviour 
+{
+	public TimeOfDay TimeOfDay;
+	public GameType GameType;
+
+	private PlayerControlType controlType;
+	public PlayerControlType ControlType 
+	{
+		get 
+		{
+			return controlType;
+		}
+		set 
+		{
+			controlType = value;
+			
+			PlayerPrefs.SetInt ("control_type", (int)value);
+			PlayerPrefs.Save ();
+		}
+	}
+
+	public string SelectedCar;
+	public static GameInfo Instance;
+
+	void Awake ()
+	{
+		if (Instance != null) {
+			Destroy (gameObject);
+		} else {
+			Instance = this;
+
+			DontDestroyOnLoad (gameObject);
+
+			ControlType = (PlayerControlType)PlayerPrefs.GetInt ("control_type", (int)PlayerControlType.Touch);
+		}
+	}
+
+	//no garage before first game
+	public bool ShowGarage;
+	public int SelectedCarIndex;
+}

@@ -1,0 +1,5 @@
+public class GameOverMenuButton : MenuButton {
+	public override void OnClick() {
+		GameManager.Instance.Quit();
+	}
+}

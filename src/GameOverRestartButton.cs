@@ -1,0 +1,5 @@
+public class GameOverRestartButton : MenuButton {
+	public override void OnClick() {
+		GameManager.Instance.Restart();
+	}
+}

@@ -1,0 +1,7 @@
+public class MainMenuOptionsButton : MenuButton
+{
+	public override void OnClick ()
+	{
+		Menu.Activate ("Options");
+	}
+}

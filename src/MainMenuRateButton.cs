@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MainMenuRateButton : MenuButton
+{
+	public string RateLink;
+
+	public override void OnClick ()
+    {
+        Application.OpenURL(RateLink);
+	}
+}

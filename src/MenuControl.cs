@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public abstract class MenuControl : MonoBehaviour
+{
+    public MenuAlignment Alignment;
+
+    protected Menu Menu
+    {
+        get { return Menu.Instance; }
+    }
+
+    public abstract void Draw();
+
+    public virtual void Show()
+    {
+    }
+
+    public virtual void Hide()
+    {
+    }
+}

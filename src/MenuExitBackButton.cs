@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuExitBackButton : MenuButton
+{
+    public override void OnClick()
+    {
+        AndroidNativeBackButton.Instance.GoBack();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuExitButton : MenuButton
+{
+    public override void OnClick()
+    {
+        Application.Quit();
+    }
+}

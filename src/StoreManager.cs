@@ -1,0 +1,93 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using MoreGamers;
+
+public class StoreManager : MonoBehaviour {
+	public static StoreManager Instance;
+
+	public int StartingCash;
+	public int Cash;
+	public int AddedCash;
+	public bool Clear;
+	
+	public string CashString {
+		get { return "$" + Cash.ToString("#0"); }
+	}
+	
+	public string Message;
+	public string PurchasingMessage;
+	public string PurchaseCompleteMessage;
+	public string PurchaseFailedMessage;
+	public string BillingNotSupportedMessage;
+
+	public List<int> ItemFunds;
+
+	public int FundsOnShare = 5000;
+
+	[Header("Android IAP")]
+	
+	public bool AndroidBillingSupported = false;
+	public string AndroidPublicKey;
+	public List<string> AndroidItemIdentifiers;
+
+	private void Awake() {
+		if (Instance == null) {
+			Instance = this;
+			DontDestroyOnLoad(gameObject);
+
+			if (Clear) {
+				PlayerPrefs.DeleteAll();
+			}
+
+			Cash = PlayerPrefs.GetInt("cash", StartingCash);
+			AddFunds(AddedCash);
+		} else {
+			Destroy(gameObject);
+		}
+	}
+
+	private void Start() {
+	}
+	
+	public void AddFunds(int funds) {
+		Cash += funds;
+
+		PlayerPrefs.SetInt("cash", Cash);
+		PlayerPrefs.Save();
+	}
+
+	public bool RemoveFunds(int funds) {
+		if (Cash < funds) {
+			return false;
+		}
+
+		Cash -= funds;
+
+		PlayerPrefs.SetInt("cash", Cash);
+		PlayerPrefs.Save();
+		
+		return true;
+	}
+	
+	public void Buy(int index) {
+		Menu.Instance.Loading = true;
+		Message = PurchasingMessage;
+
+		if (AndroidBillingSupported) {
+		} else {
+			Message = BillingNotSupportedMessage;
+			StartCoroutine(DelayLoading());
+		}
+	}
+
+	private void onBillingSupportedEvent() {
+		AndroidBillingSupported = true;
+	}
+	
+	private IEnumerator DelayLoading() {
+		yield return new WaitForSeconds(2);
+		
+		Menu.Instance.Loading = false;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ViewLeaderboardBack : MenuButton
+{
+	public override void OnClick ()
+	{
+		Menu.Activate ("Choose Leaderboard");
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ViewLeaderboardScores : MenuControl
+{
+	public GUIStyle TitleStyle;
+	public Rect TitlePosition;
+	public string Title;
+	public GUIStyle ScoreStyle;
+	public Rect ScorePosition;
+	public float ScoreTextHeight;
+	
+	public override void Draw ()
+	{
+	}
+}
