@@ -1,5 +1,29 @@
 using UnityEngine;
 
+[System.Serializable]
+public enum TimeOfDay
+{
+	Day,
+	Night,
+}
+
+[System.Serializable]
+public enum GameType
+{
+	OneWay,
+	TwoWay,
+	OneOnOne,
+	Vertical,
+}
+
+[System.Serializable]
+public enum PlayerControlType
+{
+	Keyboard,
+	Touch,
+	Tilt,
+}
+
 public class GameInfo : MonoBehaviour 
 {
 	public TimeOfDay TimeOfDay;

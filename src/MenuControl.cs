@@ -1,5 +1,14 @@
 using UnityEngine;
 
+[System.Serializable]
+public enum MenuAlignment
+{
+    MiddleLeft,
+    MiddleCenter,
+    MiddleRight,
+    TopRight,
+}
+
 public abstract class MenuControl : MonoBehaviour
 {
     public MenuAlignment Alignment;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MoreGamers;
 
 public class StoreManager : MonoBehaviour {
 	public static StoreManager Instance;
