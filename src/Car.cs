@@ -328,7 +328,7 @@ public class Car : MonoBehaviour
 			Model.transform.localEulerAngles.x, yaw, 
 			Model.transform.localEulerAngles.z);
 
-		float rollAngle = AngleOffset + Steering * SteeringRollChange * 
+		float rollAngle = Steering * SteeringRollChange * 
 			Mathf.Clamp01(AbsoluteSpeed / MaximumSteeringSpeed) * Direction;
 		float roll = Mathf.LerpAngle(Model.transform.localEulerAngles.z, rollAngle, SteeringRollChangeTime * Time.deltaTime);
 		Model.transform.localEulerAngles = new Vector3(
@@ -488,7 +488,7 @@ public class Car : MonoBehaviour
 		}
 		else if(Steering < 0f && LeftTurnLight)
 		{
-			Color color = RightTurnLight.renderer.material.color;
+			Color color = LeftTurnLight.renderer.material.color;
 			color.a = Mathf.Abs(Mathf.Sin(Time.time * TurnLightFrequency));
 			LeftTurnLight.renderer.material.color = color;
 		}
