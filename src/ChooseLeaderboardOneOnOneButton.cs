@@ -1,4 +1,6 @@
 public class ChooseLeaderboardOneOnOneButton : MenuButton {
 	public override void OnClick() {
+		ScoreManager.Instance.LoadOneOnOne();
+		Menu.Activate("View Leaderboard");
 	}
 }

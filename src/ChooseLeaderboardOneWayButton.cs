@@ -1,4 +1,6 @@
 public class ChooseLeaderboardOneWayButton : MenuButton {
 	public override void OnClick() {
+		ScoreManager.Instance.LoadOneWay();
+		Menu.Activate("View Leaderboard");
 	}
 }

@@ -32,6 +32,6 @@ public class SplashLoading : MonoBehaviour
     IEnumerator Loading()
     {
         yield return new WaitForSeconds(1f);
-        Application.LoadLevel(SceneToLoad);
+        loadingOperation = Application.LoadLevelAsync(SceneToLoad);
     }
 }

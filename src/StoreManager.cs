@@ -47,6 +47,10 @@ public class StoreManager : MonoBehaviour {
 	}
 
 	private void Start() {
+		GoogleIABManager.billingSupportedEvent += onBillingSupportedEvent;
+		GoogleIABManager.purchaseSucceededEvent += onPurchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent += onPurchaseFailedEvent;
+		GoogleIAB.init(AndroidPublicKey);
 	}
 	
 	public void AddFunds(int funds) {
@@ -74,6 +78,7 @@ public class StoreManager : MonoBehaviour {
 		Message = PurchasingMessage;
 
 		if (AndroidBillingSupported) {
+			GoogleIAB.purchaseProduct(AndroidItemIdentifiers[index]);
 		} else {
 			Message = BillingNotSupportedMessage;
 			StartCoroutine(DelayLoading());
@@ -82,6 +87,17 @@ public class StoreManager : MonoBehaviour {
 
 	private void onBillingSupportedEvent() {
 		AndroidBillingSupported = true;
+	}
+
+	private void onPurchaseSucceededEvent(string sku) {
+		AddFunds(ItemFunds[AndroidItemIdentifiers.IndexOf(sku)]);
+		Message = PurchaseCompleteMessage;
+		StartCoroutine(DelayLoading());
+	}
+
+	private void onPurchaseFailedEvent(string error) {
+		Message = PurchaseFailedMessage;
+		StartCoroutine(DelayLoading());
 	}
 	
 	private IEnumerator DelayLoading() {

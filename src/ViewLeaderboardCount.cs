@@ -11,5 +11,6 @@ public class ViewLeaderboardCount : MenuControl
 	
 	public override void Draw ()
 	{
+		ScoreManager.Instance.DrawColumn (TitlePosition, Title, TitleStyle, CountPosition, CountTextHeight, CountStyle, score => score.rank.ToString ());
 	}
 }

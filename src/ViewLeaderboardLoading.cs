@@ -8,5 +8,7 @@ public class ViewLeaderboardLoading : MenuControl
 	
 	public override void Draw ()
 	{
+		if (ScoreManager.Instance.Leaderboard != null && ScoreManager.Instance.Leaderboard.loading)
+			GUI.Label (Position, Text, Style);
 	}
 }

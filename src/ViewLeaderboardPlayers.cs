@@ -11,5 +11,6 @@ public class ViewLeaderboardPlayers : MenuControl
 	
 	public override void Draw ()
 	{
+		ScoreManager.Instance.DrawColumn (TitlePosition, Title, TitleStyle, PlayerPosition, PlayerTextHeight, PlayerStyle, score => score.userID);
 	}
 }

@@ -11,5 +11,6 @@ public class ViewLeaderboardScores : MenuControl
 	
 	public override void Draw ()
 	{
+		ScoreManager.Instance.DrawColumn (TitlePosition, Title, TitleStyle, ScorePosition, ScoreTextHeight, ScoreStyle, score => score.formattedValue);
 	}
 }
