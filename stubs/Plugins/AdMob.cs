@@ -11,10 +11,13 @@ public static class AdMob
 {
     private static bool interstitialReady;
 
+    // The failure events are never raised: the stand-in always delivers.
+#pragma warning disable CS0067
     public static event Action receivedAdEvent;
     public static event Action<string> failedToReceiveAdEvent;
     public static event Action interstitialReceivedAdEvent;
     public static event Action<string> interstitialFailedToReceiveAdEvent;
+#pragma warning restore CS0067
 
     public static void createBanner(string iosAdUnitId, string androidAdUnitId, AdMobBanner type, AdMobLocation location)
     {

@@ -1,10 +1,7 @@
 // Plain stand-in for the Prime31 Google billing plugin: billing reports itself supported, and
 // every purchase answers unpaid a frame later. Only the tests may switch it to paid.
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-
-[assembly: InternalsVisibleTo("Game.Tests")]
 
 public static class GoogleIAB
 {

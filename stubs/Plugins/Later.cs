@@ -1,5 +1,5 @@
-// Part of the plugin stand-ins: runs a device's or a service's answer one frame later, as the real
-// plugins deliver theirs.
+// Part of the plugin stand-ins: runs a device's or a service's answer at the end of the next frame,
+// as the real plugins deliver theirs a frame later.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -22,6 +22,7 @@ internal class Later : MonoBehaviour
     private static IEnumerator NextFrame(Action answer)
     {
         yield return null;
+        yield return new WaitForEndOfFrame();
         answer();
     }
 }

@@ -9,7 +9,10 @@ using UnityEngine;
 public class MoreGamers : MonoBehaviour
 {
     public static event EventHandler<EventBannerArgs> OnBannerReceived;
+    // Never raised: the stand-in always delivers.
+#pragma warning disable CS0067
     public static event EventHandler OnBannerFailedToLoad;
+#pragma warning restore CS0067
 
     public void banner(BannerSize size)
     {
