@@ -502,6 +502,7 @@ namespace Host
             Add<IngameOpponentLabel>("Ahead of Rival", ingame, l => Bonus(310, "Ahead of rival", out l.PanelPosition, out l.LabelPosition, out l.LabelText, out l.ValuePosition));
 
             Transform pause = MenuScreen(menu, "Pause");
+            Add<MenuBox>("Box", pause, b => { b.Color = new Color(0, 0, 0, 0.5f); b.Position = R(440, 120, 400, 380); });
             Label(pause, "Paused", R(540, 150, 200, 50));
             Button<PauseReturnButton>(pause, "Return", R(540, 250, 200, 60));
             Button<PauseRestartButton>(pause, "Restart", R(540, 330, 200, 60));
