@@ -10,6 +10,8 @@ namespace Host
     public static class Commands
     {
         private static string problem;
+        // The scene that the last frame ran in; a load takes effect at the end of its frame.
+        private static int drawnIn;
 
         // Runs one command; false for quit.
         public static bool Run(string line)
@@ -87,14 +89,18 @@ namespace Host
 
         private static void Frames(float count)
         {
-            for (int i = 0; i < count && !Engine.QuitRequested; i++) Engine.Frame();
+            for (int i = 0; i < count && !Engine.QuitRequested; i++)
+            {
+                drawnIn = Application.loadedLevel;
+                Engine.Frame();
+            }
         }
 
         // What the last frame drew and what was logged since the last report.
         public static string Report()
         {
             StringBuilder text = new StringBuilder();
-            text.AppendLine("== " + Scenes.Names[Application.loadedLevel] + ", " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s ==");
+            text.AppendLine("== " + Scenes.Names[drawnIn] + ", " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s ==");
             foreach (Drawing d in Engine.Drawn) text.AppendLine(d.ToString());
             foreach (string entry in Engine.Log) text.AppendLine("log: " + entry);
             if (problem != null) text.AppendLine(problem);
