@@ -246,7 +246,6 @@ namespace Host
             Button<MainMenuLeaderboardsButton>(main, "Leaderboards", R(540, 360, 200, 60));
             Button<MenuActivationButton>(main, "High Scores", R(540, 440, 200, 60)).MenuName = "Choose Leaderboard";
             Button<MainMenuRateButton>(main, "Rate", R(540, 520, 95, 50)).RateLink = "http://localhost/rate";
-            main.FindChild("Rate").gameObject.AddComponent<PlatformDependent>().Platforms = new List<RuntimePlatform> { RuntimePlatform.Android };
             Button<MainMenuLinkButton>(main, "More Games", R(645, 520, 95, 50)).Link = "http://localhost/more-games";
             Add<SharingTeaser>("Sharing Teaser", main, t => { t.Text = "Share on both for cash!"; t.Position = R(40, 500, 260, 40); });
             Button<MainMenuFacebookButton>(main, "Share on Facebook", R(40, 560, 220, 50)).AndroidLink = "http://localhost/game";
