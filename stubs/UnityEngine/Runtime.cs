@@ -91,7 +91,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public float progress;
-        public bool isDone;
     }
 
     // Kept in memory; Save writes the file that the host names, which it reads at start.
