@@ -22,7 +22,10 @@ public class AndroidNativeBackButton : MonoBehaviour
     {
         ExitActive = false;
 
-        Menu.Instance.Activate(backMenu);
+        if (Application.loadedLevel == 2)
+            GameManager.Instance.Unpause();
+        else
+            Menu.Instance.Activate(backMenu);
     }
 
     public void ShowExit()

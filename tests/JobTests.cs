@@ -149,6 +149,8 @@ public class JobTests
         Assert.Equal(time, GameManager.Instance.RemainingTime);
         Play.Run("click Return", "wait 10");
         Assert.True(Play.Player.transform.position.z > z && GameManager.Instance.RemainingTime < time);
+        Play.Run("back", "back");
+        Assert.True(!GameManager.Instance.Paused && Time.timeScale == 1 && Play.Shows("Pause") && !Play.Shows("Paused"));
         Play.Run("back");
         Assert.True(Play.Shows("Paused"));
         Play.Run("click Restart");
