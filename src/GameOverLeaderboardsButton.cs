@@ -12,6 +12,7 @@ public class GameOverLeaderboardsButton : MenuButton {
 			return;
 
 		if(!PlayGameServices.isSignedIn()) {
+			GPGManager.authenticationSucceededEvent -= onAuthentificationSucceeded;
 			GPGManager.authenticationSucceededEvent += onAuthentificationSucceeded;
 			PlayGameServices.authenticate();
 		}
@@ -22,6 +23,10 @@ public class GameOverLeaderboardsButton : MenuButton {
 	private void onAuthentificationSucceeded( string obj ) {
 		GPGManager.authenticationSucceededEvent -= onAuthentificationSucceeded;
 		submitScore();
+	}
+
+	void OnDestroy() {
+		GPGManager.authenticationSucceededEvent -= onAuthentificationSucceeded;
 	}
 
 	public void submitScore() {

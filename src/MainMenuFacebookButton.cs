@@ -32,6 +32,7 @@ public class MainMenuFacebookButton : MenuButton
 		data.Add ("description", this.AndroidDescription);
 		data.Add ("picture", this.PictureUrl);
         FacebookAndroid.showFacebookShareDialog (data);
+		FacebookManager.shareDialogSucceededEvent -= FacebookManager_shareDialogSucceededEvent;
 		FacebookManager.shareDialogSucceededEvent += FacebookManager_shareDialogSucceededEvent;
 	}
 
@@ -46,5 +47,10 @@ public class MainMenuFacebookButton : MenuButton
 		
 		FacebookManager.shareDialogSucceededEvent -= FacebookManager_shareDialogSucceededEvent;
 		PlayerPrefs.SetInt (PlayerPrefsKeys.FacebookShare, 1);
+	}
+
+	void OnDestroy ()
+	{
+		FacebookManager.shareDialogSucceededEvent -= FacebookManager_shareDialogSucceededEvent;
 	}
 }

@@ -6,6 +6,7 @@ public class MainMenuLeaderboardsButton : MenuButton
 	{
 		if (!PlayGameServices.isSignedIn())
 		{
+			GPGManager.authenticationSucceededEvent -= onAuthentificationSucceeded;
 			GPGManager.authenticationSucceededEvent += onAuthentificationSucceeded;
 			PlayGameServices.authenticate();
 		}
@@ -17,5 +18,10 @@ public class MainMenuLeaderboardsButton : MenuButton
 	{
 		GPGManager.authenticationSucceededEvent -= onAuthentificationSucceeded;
 		PlayGameServices.showLeaderboards();
+	}
+
+	void OnDestroy()
+	{
+		GPGManager.authenticationSucceededEvent -= onAuthentificationSucceeded;
 	}
 }

@@ -40,6 +40,7 @@ public class MainMenuTwitterButton : MenuButton
 		else
 		{
 			TwitterAndroid.showLoginDialog (false);
+			TwitterManager.loginSucceededEvent -= OnLogin;
 			TwitterManager.loginSucceededEvent += OnLogin;
 		}
 	}
@@ -56,5 +57,10 @@ public class MainMenuTwitterButton : MenuButton
 		TwitterManager.loginSucceededEvent -= OnLogin;
 		TwitterAndroid.postStatusUpdate (AndroidTweetText);
 		PlayerPrefs.SetInt (PlayerPrefsKeys.TwitterShare, 1);
+	}
+
+	void OnDestroy ()
+	{
+		TwitterManager.loginSucceededEvent -= OnLogin;
 	}
 }

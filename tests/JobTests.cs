@@ -183,8 +183,9 @@ public class JobTests
     public void LeaderboardsSignInAndListTheSubmittedScoreOfTheirMode()
     {
         Play.Start();
-        Play.Run("click Leaderboards", "wait 1");
-        Assert.True(Play.Logged("Play Games: signing in") && Play.Logged("Play Games: leaderboards shown"));
+        Play.TapTwice("Leaderboards");
+        Assert.True(Play.Logged("Play Games: signing in"));
+        Assert.Equal(1, Engine.Log.Count(l => l.Contains("Play Games: leaderboards shown")));
         Play.Race("Two Way");
         Play.Hold("accelerator", 300);
         GameManager.Instance.RemainingTime = 0.01f;
@@ -202,8 +203,8 @@ public class JobTests
         Play.Run("click Share on Facebook", "wait 1");
         Assert.Equal(10000, StoreManager.Instance.Cash);
         Assert.False(Play.Shows("Share on Facebook"));
-        Play.Run("click Share on Twitter");
-        Assert.True(Play.Logged("Twitter: posted"));
+        Play.TapTwice("Share on Twitter");
+        Assert.Equal(1, Engine.Log.Count(l => l.StartsWith("Twitter: posted")));
         Assert.Equal(15000, StoreManager.Instance.Cash);
         Play.Run("wait 60");
         Assert.DoesNotContain(Engine.Drawn, d => d.Rect.x == 40 && d.Rect.y == 500);

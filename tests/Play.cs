@@ -66,4 +66,16 @@ public static class Play
     }
 
     public static void Hold(string image, int frames) { Tap(image, "hold", frames); }
+
+    // Clicks the control drawn with that text in two frames running, before a plugin's answer comes.
+    public static void TapTwice(string text)
+    {
+        Rect r = Engine.Drawn.First(d => d.Text == text).Rect;
+        for (int i = 0; i < 2; i++)
+        {
+            Engine.Click = new Vector2(r.x + 5, r.y + 5);
+            Engine.Frame();
+        }
+        Run("wait 3");
+    }
 }

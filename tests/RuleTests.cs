@@ -265,13 +265,7 @@ public class RuleTests
     public void ASharePaysOnceEvenWhenTappedTwiceBeforeItsAnswer()
     {
         Play.Start();
-        Rect facebook = Engine.Drawn.First(d => d.Text == "Share on Facebook").Rect;
-        for (int i = 0; i < 2; i++)
-        {
-            Engine.Click = new Vector2(facebook.x + 5, facebook.y + 5);
-            Engine.Frame();
-        }
-        Play.Run("wait 3");
+        Play.TapTwice("Share on Facebook");
         Assert.Equal(2, Engine.Log.Count(l => l.StartsWith("Facebook: share dialog")));
         Assert.Equal(10000, StoreManager.Instance.Cash);
         TwitterAndroid.showLoginDialog(false);
