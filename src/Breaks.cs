@@ -69,7 +69,7 @@ public class Breaks : MonoBehaviour
 		
 		Vector3 mouse = new Vector3 (Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 		Vector2 conv = GUIUtility.ScreenToGUIPoint ((Vector2)mouse);
-		if (Input.GetMouseButton(0) && TiltHotArea.Contains (conv)) 
+		if (Input.GetMouseButton(0) && (GameInfo.Instance.ControlType == PlayerControlType.Tilt ? TiltHotArea : TouchHotArea).Contains (conv)) 
 		{
 			Pressed = true;
 		}

@@ -15,7 +15,7 @@ public class GarageChooseCarButtons : MenuControl {
 			MenuCamera.Instance.SwitchToGarage(Garage.Instance.CurrentCarIndex);
 		}
 		
-		if (GUI.Button(RightButtonPosition, RightButtonText, RightButtonStyle)) {
+		if (GUI.Button(RightButtonPosition, RightButtonText, RightButtonStyle) && !Menu.Loading) {
 			SoundManager.Instance.PlayWoosh();
 			Garage.Instance.SwitchRight();
 			MenuCamera.Instance.SwitchToGarage(Garage.Instance.CurrentCarIndex);

@@ -49,7 +49,7 @@ public class OpponentCar : MonoBehaviour
 		}
 
 		//overtake slowly
-		if (isAhead) {
+		else if (isAhead) {
 			car.MaximumSpeed = Mathf.Lerp (car.MaximumSpeed, playerMaximumSpeed * 0.6f, SpeedReaction * Time.deltaTime);
 		} else if (isFarBehind) { //too far behind, faster always makes overtaking faster
 			transform.position = new Vector3 (transform.position.x, 0, player.transform.position.z + FarBehindRange);

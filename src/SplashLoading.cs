@@ -31,7 +31,7 @@ public class SplashLoading : MonoBehaviour
 
     IEnumerator Loading()
     {
-        yield return new WaitForSeconds(1f);
+        yield return new WaitForSeconds(Delay);
         loadingOperation = Application.LoadLevelAsync(SceneToLoad);
     }
 }

@@ -141,6 +141,9 @@ public class RuleTests
         Play.Run("wait 1");
         Assert.True(rival.transform.position.z > Play.Player.transform.position.z - 41);
         Assert.Equal(Play.Player.MaximumSpeed * 2, rival.MaximumSpeed, 1);
+        rival.transform.position = Play.Player.transform.position + Vector3.forward * 1000;
+        Play.Run("wait 360");
+        Assert.True(rival.MaximumSpeed < Play.Player.MaximumSpeed * 0.45f);
     }
 
     [Fact]
