@@ -40,7 +40,7 @@ public class GameInfo : MonoBehaviour
 		{
 			controlType = value;
 			
-			PlayerPrefs.SetInt ("control_type", (int)value);
+			PlayerPrefs.SetInt (PlayerPrefsKeys.ControlType, (int)value);
 			PlayerPrefs.Save ();
 		}
 	}
@@ -57,7 +57,7 @@ public class GameInfo : MonoBehaviour
 
 			DontDestroyOnLoad (gameObject);
 
-			ControlType = (PlayerControlType)PlayerPrefs.GetInt ("control_type", (int)PlayerControlType.Touch);
+			ControlType = (PlayerControlType)PlayerPrefs.GetInt (PlayerPrefsKeys.ControlType, (int)PlayerControlType.Touch);
 		}
 	}
 

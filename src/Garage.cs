@@ -37,7 +37,7 @@ public class Garage : MonoBehaviour
 		Cars.Sort((Car a, Car b) => { return a.Index.CompareTo(b.Index);});
 
 		//get last
-		CurrentCarIndex = PlayerPrefs.GetInt("garage_selected",0);
+		CurrentCarIndex = PlayerPrefs.GetInt(PlayerPrefsKeys.GarageSelectedCar,0);
 	}
 	
 	void Update () 
@@ -53,7 +53,7 @@ public class Garage : MonoBehaviour
 			CurrentCarIndex += Cars.Count;
 		}
 
-		PlayerPrefs.SetInt ("garage_selected", CurrentCarIndex);
+		PlayerPrefs.SetInt (PlayerPrefsKeys.GarageSelectedCar, CurrentCarIndex);
 	}
 	
 	public void SwitchRight ()
@@ -62,7 +62,7 @@ public class Garage : MonoBehaviour
 		
 		CurrentCarIndex %= Cars.Count;
 
-		PlayerPrefs.SetInt ("garage_selected", CurrentCarIndex);
+		PlayerPrefs.SetInt (PlayerPrefsKeys.GarageSelectedCar, CurrentCarIndex);
 	}
 
 	public int UpgradeCost ()

@@ -46,7 +46,7 @@ public class GarageGraph : MenuControl {
 		
 		Graph(top, car.SpeedGraph, car.SpeedLevel);
 		
-		string speed = ((car.MaximumSpeed + car.SpeedLevel * car.MaximumSpeedPerUpgrade) * 3.2f).ToString("#0") + " km/h";
+		string speed = ((car.MaximumSpeed + car.SpeedLevel * car.MaximumSpeedPerUpgrade) * Global.SpeedFactor).ToString("#0") + " km/h";
 		GUI.Label(new Rect(X + SpeedReadoutPosition.x, top + SpeedReadoutPosition.y, SpeedReadoutPosition.width, SpeedReadoutPosition.height), speed, SpeedReadoutStyle);
 		GUI.Label(new Rect(X + LabelPosition.x, top + LabelPosition.y, LabelPosition.width, LabelPosition.height), "SPEED", LabelStyle);
 		

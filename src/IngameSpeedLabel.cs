@@ -6,6 +6,6 @@ public class IngameSpeedLabel : MenuControl {
 	public string Suffix;
 	
 	public override void Draw() {
-		GUI.Label(Position, (Car.PlayerInstance.rigidbody.velocity.z * 3.2f).ToString("000") + Suffix, Style);
+		GUI.Label(Position, (Car.PlayerInstance.rigidbody.velocity.z * Global.SpeedFactor).ToString("000") + Suffix, Style);
 	}
 }

@@ -39,7 +39,7 @@ public class StoreManager : MonoBehaviour {
 				PlayerPrefs.DeleteAll();
 			}
 
-			Cash = PlayerPrefs.GetInt("cash", StartingCash);
+			Cash = PlayerPrefs.GetInt(PlayerPrefsKeys.Cash, StartingCash);
 			AddFunds(AddedCash);
 		} else {
 			Destroy(gameObject);
@@ -56,7 +56,7 @@ public class StoreManager : MonoBehaviour {
 	public void AddFunds(int funds) {
 		Cash += funds;
 
-		PlayerPrefs.SetInt("cash", Cash);
+		PlayerPrefs.SetInt(PlayerPrefsKeys.Cash, Cash);
 		PlayerPrefs.Save();
 	}
 
@@ -67,7 +67,7 @@ public class StoreManager : MonoBehaviour {
 
 		Cash -= funds;
 
-		PlayerPrefs.SetInt("cash", Cash);
+		PlayerPrefs.SetInt(PlayerPrefsKeys.Cash, Cash);
 		PlayerPrefs.Save();
 		
 		return true;
