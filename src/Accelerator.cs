@@ -34,7 +34,7 @@ public class Accelerator : MonoBehaviour
 
 			foreach (Touch t in Input.touches) {
 				Vector3 touch = new Vector3 (t.position.x, Screen.height - t.position.y);
-				Vector2 converted = GUIUtility.ScreenToGUIPoint ((Vector2)touch);
+				Vector2 converted = GUIUtility.ScreenToGUIPoint (touch);
 
 				if (TiltHotArea.Contains (converted)) {
 					Pressed=true;
@@ -54,7 +54,7 @@ public class Accelerator : MonoBehaviour
 			
 			foreach (Touch t in Input.touches) {
 				Vector3 touch = new Vector3 (t.position.x, Screen.height - t.position.y);
-				Vector2 converted = GUIUtility.ScreenToGUIPoint ((Vector2)touch);
+				Vector2 converted = GUIUtility.ScreenToGUIPoint (touch);
 				
 				if (TouchHotArea.Contains (converted)) {
 					Pressed=true;
@@ -70,7 +70,7 @@ public class Accelerator : MonoBehaviour
 		}
 
 		Vector3 mouse = new Vector3 (Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-		Vector2 conv = GUIUtility.ScreenToGUIPoint ((Vector2)mouse);
+		Vector2 conv = GUIUtility.ScreenToGUIPoint (mouse);
 		if (Input.GetMouseButton(0) && (GameInfo.Instance.ControlType == PlayerControlType.Tilt ? TiltHotArea : TouchHotArea).Contains (conv)) 
 		{
 			Pressed = true;

@@ -39,7 +39,7 @@ public class Steering : MonoBehaviour
 			foreach (Touch t in Input.touches) 
 			{
 				Vector3 touch = new Vector3 (t.position.x, Screen.height - t.position.y);
-				Vector2 converted = GUIUtility.ScreenToGUIPoint ((Vector2)touch);
+				Vector2 converted = GUIUtility.ScreenToGUIPoint (touch);
 
 				if (LeftHotArea.Contains (converted)) 
 				{
@@ -56,7 +56,7 @@ public class Steering : MonoBehaviour
 			}
 		}
 		Vector3 mouse = new Vector3 (Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-		Vector2 conv = GUIUtility.ScreenToGUIPoint ((Vector2)mouse);
+		Vector2 conv = GUIUtility.ScreenToGUIPoint (mouse);
 		if (Input.GetMouseButton(0) && LeftHotArea.Contains (conv)) 
 		{
 			Value = -1;

@@ -120,7 +120,7 @@ public class Track : MonoBehaviour
             }
         }
 
-        Player = Instantiate(go.gameObject, new Vector3(GetLanePosition(CarSpawnLane), 0, CarSpawnDistance), Quaternion.identity).GetComponent<Car>();
+        Player = Instantiate(go, new Vector3(GetLanePosition(CarSpawnLane), 0, CarSpawnDistance), Quaternion.identity).GetComponent<Car>();
         Player.Control = CarControlType.Player;
         Player.name = "Player";
         Player.transform.parent = transform;
