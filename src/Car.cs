@@ -459,11 +459,11 @@ public class Car : MonoBehaviour
 		foreach(GameObject tire in Tires)
 		{
 			// Tires mirrored against the car body spin the other way so that all roll forward.
-			bool signBool = Vector3.Dot(tire.transform.right, transform.right) < 0f;
+			bool mirrored = Vector3.Dot(tire.transform.right, transform.right) < 0f;
 			// Degrees per step are distance over circumference times 360: 10 units/s, a 0.02 s
 			// step and radius 0.3 give 0.2 / 1.885 * 360, about 38 degrees.
 			tire.transform.Rotate(Vector3.right, Speed * Time.deltaTime / (
-				2f * TireRadius * Mathf.PI) * 360f * (signBool ? -1f : 1f));
+				2f * TireRadius * Mathf.PI) * 360f * (mirrored ? -1f : 1f));
 		}
 
 		foreach(GameObject brakeLight in BrakeLights)
@@ -507,23 +507,23 @@ public class Car : MonoBehaviour
 		// Traffic cars overlapping the opponent nearly in line are eased apart each frame: 2%
 		// toward a quarter-length ahead for the traffic car, and the same amount behind for the
 		// opponent.
-		Car d = OpponentInstance;
-		if(d && Control == CarControlType.Traffic)
+		Car opponent = OpponentInstance;
+		if(opponent && Control == CarControlType.Traffic)
 		{
-			if(Model.collider.bounds.Intersects(d.Model.collider.bounds))
+			if(Model.collider.bounds.Intersects(opponent.Model.collider.bounds))
 			{
 				// The side offset must be under 95% of half-width, so glancing side overlaps are
 				// left to physics.
-				if(Mathf.Abs(d.transform.position.x - transform.position.x) < 
+				if(Mathf.Abs(opponent.transform.position.x - transform.position.x) < 
 				  Model.collider.bounds.extents.x * 0.95f)
 				{
 					transform.position = Vector3.Lerp(transform.position, 
 					                                  transform.position + Vector3.forward * 
 					                                  Model.collider.bounds.extents.z / 2f, 
 					                                  0.02f);
-					d.transform.position = Vector3.Lerp(d.transform.position, 
-					                                  d.transform.position - Vector3.forward * 
-					                                  d.Model.collider.bounds.extents.z / 2f, 
+					opponent.transform.position = Vector3.Lerp(opponent.transform.position, 
+					                                  opponent.transform.position - Vector3.forward * 
+					                                  opponent.Model.collider.bounds.extents.z / 2f, 
 					                                  0.02f);
 				}
 			}

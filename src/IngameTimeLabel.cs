@@ -7,8 +7,8 @@ public class IngameTimeLabel : MenuControl
 	public Rect Position;
 	public string Suffix;
 
-	private float tf;
-	private float lt;
+	private float elapsedTime;
+	private float nextToggleTime;
 	private bool on;
 
 	public override void Show ()
@@ -21,10 +21,10 @@ public class IngameTimeLabel : MenuControl
 		float time = GameManager.Instance.RemainingTime;
 		if (time <= 10)
 		{
-			tf += Time.deltaTime;
-			if (tf > lt)
+			elapsedTime += Time.deltaTime;
+			if (elapsedTime > nextToggleTime)
 			{
-				lt = tf + (on ? 0.5f : 0.5f);
+				nextToggleTime = elapsedTime + (on ? 0.5f : 0.5f);
 				if (!on)
 					SoundManager.Instance.PlayCoin ();
 				on = !on;

@@ -54,12 +54,12 @@ public class MenuCamera : MonoBehaviour
 	{
 		Go.duplicatePropertyRule = GoDuplicatePropertyRuleType.RemoveRunningProperty;
 		Go.defaultEaseType = GoEaseType.CubicInOut;
-		Vector3 gaPos = Garage.Instance.Cars[carIndex].transform.position + GarageCarPositionOffset;
-		transform.positionTo(Speed, gaPos);
+		Vector3 garagePosition = Garage.Instance.Cars[carIndex].transform.position + GarageCarPositionOffset;
+		transform.positionTo(Speed, garagePosition);
 		
 		// Looks back along the offset toward the car, then adds GarageCarRotationOffset to those
 		// angles.
-		Vector3 eularRotation = Quaternion.LookRotation(-GarageCarPositionOffset.normalized, Vector3.up).eulerAngles + GarageCarRotationOffset;
-		transform.eulerAnglesTo(Speed, eularRotation);
+		Vector3 eulerRotation = Quaternion.LookRotation(-GarageCarPositionOffset.normalized, Vector3.up).eulerAngles + GarageCarRotationOffset;
+		transform.eulerAnglesTo(Speed, eulerRotation);
 	}
 }

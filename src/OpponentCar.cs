@@ -81,8 +81,8 @@ public class OpponentCar : MonoBehaviour
 		
 		//if current lane has a car, find a free lane
 		int currentLane = Track.Instance.GetCarLane (car);
-		bool isCurrentLaneBusy = CheckLane (currentLane);
-		if (!isCurrentLaneBusy) {
+		bool isCurrentLaneFree = CheckLane (currentLane);
+		if (!isCurrentLaneFree) {
 			freeLanes.Clear ();
 			
 			for (int i = 0; i < Track.Instance.LaneNumber; i++) {

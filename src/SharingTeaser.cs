@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class SharingTeaser : MenuLabel
 {
-	private float tf;
-	private float lt;
+	private float elapsedTime;
+	private float nextToggleTime;
 	private bool on;
 	private bool shared;
 	
@@ -24,10 +24,10 @@ public class SharingTeaser : MenuLabel
 		if (shared)
 			return;
 		
-		tf += Time.deltaTime;
-		if (tf > lt)
+		elapsedTime += Time.deltaTime;
+		if (elapsedTime > nextToggleTime)
 		{
-			lt = tf + (on ? 0.5f : 0.7f);
+			nextToggleTime = elapsedTime + (on ? 0.5f : 0.7f);
 			on = !on;
 		}
 		

@@ -197,13 +197,13 @@ public class Track : MonoBehaviour
             SpawnTraffic(nextTrafficSpawnDistance);
 
             //Set Distance for the next traffic spawn
-            float minDifficultyTime = Mathf.Lerp(StartingMinTrafficSpawnDistance, EndingMinTrafficSpawnDistance, Mathf.Clamp01(Time.timeSinceLevelLoad / MaxDifficultyTime));
+            float minSpawnDistance = Mathf.Lerp(StartingMinTrafficSpawnDistance, EndingMinTrafficSpawnDistance, Mathf.Clamp01(Time.timeSinceLevelLoad / MaxDifficultyTime));
             // Both gap bounds move linearly from starting to ending values over MaxDifficultyTime
             // seconds. For example, with a starting minimum of 20, an ending minimum of 10 and
             // MaxDifficultyTime 60, the minimum is 15 at 30 s and stays at 10 after 60 s.
-            float maxDifficultyTime = Mathf.Lerp(StartingMaxTrafficSpawnDistance, EndingMaxTrafficSpawnDistance, Mathf.Clamp01(Time.timeSinceLevelLoad / MaxDifficultyTime));
+            float maxSpawnDistance = Mathf.Lerp(StartingMaxTrafficSpawnDistance, EndingMaxTrafficSpawnDistance, Mathf.Clamp01(Time.timeSinceLevelLoad / MaxDifficultyTime));
             // Measured from the player's current look-ahead point, not from the last spawn point.
-            nextTrafficSpawnDistance = carDistance + TrafficSpawnAheadDistance + Random.Range(minDifficultyTime, maxDifficultyTime);
+            nextTrafficSpawnDistance = carDistance + TrafficSpawnAheadDistance + Random.Range(minSpawnDistance, maxSpawnDistance);
         }
 
 
