@@ -10,9 +10,9 @@ public class MoreGamersPlaceholder : MenuControl
         if(AdManager.Instance.MoreGamersBanners)
         {
             if(AdManager.Instance.MoreGamersSquare)
-               MG.Utils.Singleton<MoreGamers>.Instance.banner(MG.Enums.BannerSize.SQUARE);
+               MG.Utils.Singleton<MoreGamers>.Instance.banner(MG.Enums.BannerSize.Square);
             else
-               MG.Utils.Singleton<MoreGamers>.Instance.banner(MG.Enums.BannerSize.WIDE);
+               MG.Utils.Singleton<MoreGamers>.Instance.banner(MG.Enums.BannerSize.Wide);
         }
     }
 

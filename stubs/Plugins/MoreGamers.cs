@@ -30,7 +30,7 @@ public class MoreGamers : MonoBehaviour
 
 namespace MG.Enums
 {
-    public enum BannerSize { Square, Wide, Smart, SQUARE, WIDE }
+    public enum BannerSize { Square, Wide, Smart }
 }
 
 namespace MG.Events
